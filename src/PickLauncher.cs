@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class PickLauncher : MonoBehaviour
+{
+	public int missileLastTime = 20;
+
+	/// <summary>
+	/// The pickup is consumed by the player car only; other colliders pass through it.
+	/// </summary>
+	void OnTriggerEnter(Collider c)
+	{
+		PlayerCar playerCar = c.GetComponent<PlayerCar>();
+		if(playerCar)
+		{
+			Destroy(gameObject);
+			playerCar.EnableMissile(missileLastTime);
+		}
+	}
+}
