@@ -10,6 +10,7 @@ public class AchieveChecker : MonoBehaviour
 	List<Achieve> leftArchieves = new List<Achieve>();
 	
 	Achieve finishedAchieve;
+	float finishedShownUntil;
 	
 	void Start()
 	{
@@ -30,8 +31,8 @@ public class AchieveChecker : MonoBehaviour
 			switch(cur.type)
 			{
 			case Achieve.AchieveType.Distance:
-				// Distance is shown as length divided by 5, so an amount of 100 needs 500 length.
-				if(Reset.length/5f >= leftArchieves[i].amount){
+				// Distance is shown as length divided by 50, so an amount of 100 needs 5000 length.
+				if(Reset.length/50f >= leftArchieves[i].amount){
 					ReachAchieve(leftArchieves[i]);
 					leftArchieves.RemoveAt(i);
 					// Steps the index back after RemoveAt so the next element is not skipped.
@@ -78,5 +79,15 @@ public class AchieveChecker : MonoBehaviour
 		// HasKey.
 		PlayerPrefs.SetString(a.id,string.Empty);
 		finishedAchieve = a;
+		finishedShownUntil = Time.time + 3;
+	}
+	
+	// Shows the reached achievement for 3 seconds, as CarGenerator shows its warning.
+	void OnGUI()
+	{
+		if(finishedShownUntil > Time.time)
+		{
+			GUI.Box(new Rect(Screen.width/2 - 150, Screen.height - 150, 300, 100), "Achievement: " + finishedAchieve.name);
+		}
 	}
 }

@@ -171,9 +171,9 @@ public class CarGenerator : MonoBehaviour
 	public void RandomEnemy(Vector3 position)
 	{
 		if(presentDensity > maxDensity) {
-			// The unlocked prefab count grows with difficulty; the small subtraction keeps the
+			// The unlocked prefab count grows with difficulty; the small addition keeps the
 			// index within cars when the density is just above maxDensity.
-			int generateIndex = (int)(cars.Length*(startDensity-presentDensity)/(startDensity-maxDensity - 0.01f)) + 1;
+			int generateIndex = (int)(cars.Length*(startDensity-presentDensity)/(startDensity-maxDensity + 0.01f)) + 1;
 			List<GameObject> canGenerateEnemy = new List<GameObject>();
 			
 			for(int i=0; i<generateIndex; i++) {

@@ -43,8 +43,12 @@ public class JsonNode
 			}
 			else if (ch == ',')
 			{
-				last = new JsonNode();
-				nodes.Add(last);
+				// A nested object just added takes the pair before its ',' as its name.
+				if (last == null || last.Name != null)
+				{
+					last = new JsonNode();
+					nodes.Add(last);
+				}
 				string[] parts = statement.Split(':');
 				last.Name = parts[0].Trim('"');
 				last.Value = parts[1].Trim('"');

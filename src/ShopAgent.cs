@@ -32,7 +32,10 @@ public class ShopAgent {
         }
     }
     
+    // Stands in for the app store's billing: a purchase goes through only once a test sets Paid.
+    public bool Paid {get; set;}
+    
     public bool Purchase(string id) {
-                                    return true;
+                                    return Paid;
     }
 }
