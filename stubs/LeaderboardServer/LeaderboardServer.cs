@@ -69,9 +69,17 @@ public class LeaderboardServer : IDisposable
 		{
 			StreamReader reader = new StreamReader(stream, Encoding.ASCII);
 			string[] request = (reader.ReadLine() ?? string.Empty).Split(' ');
-			while (!string.IsNullOrEmpty(reader.ReadLine()))
+			int length = 0;
+			string header;
+			while (!string.IsNullOrEmpty(header = reader.ReadLine()))
 			{
+				if (header.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase))
+				{
+					length = int.Parse(header.Substring(15).Trim());
+				}
 			}
+			// A posted form is read and left alone: the path alone says what is asked.
+			reader.ReadBlock(new char[length], 0, length);
 			string target = request.Length > 1 ? request[1] : "/";
 			string path = target.StartsWith("/") ? target : new Uri(target).AbsolutePath;
 			string body = Answer(path);

@@ -64,12 +64,11 @@ public class Play
 	}
 
 	/// <summary>
-	/// Keeps the car alone on the road: no car is spawned behind a slow player, no helicopter comes.
+	/// Keeps the car alone on the road: the CarGenerator sends no traffic and no helicopter.
 	/// </summary>
 	public static void NoTraffic()
 	{
-		Find<CarGenerator>().testMode = true;
-		Find<CarGenerator>().heliInterval = 1000;
+		Find<CarGenerator>().enabled = false;
 	}
 
 	public static T Find<T>() where T : Component
