@@ -30,7 +30,7 @@ public class GameTests
 		Assert.Equal(7 + Reset.Length, PlayerPrefs.GetInt("TotalLength", 0));
 
 		play.Run("key Escape", "wait 0.1");
-		Assert.Equal(0, Engine.LoadedLevel);
+		Assert.True(Play.Find<StartMenu>());
 	}
 
 	[Fact]
@@ -93,12 +93,11 @@ public class GameTests
 		Play play = Play.Game(Play.NoTraffic);
 		UnityEngine.Object.Destroy(PlayerCar.Instance.gameObject);
 		play.Run("wait 0.1", "click Retry", "wait 0.1");
-		Assert.Equal(1, Engine.LoadedLevel);
 		Assert.True(PlayerCar.Instance);
+		Assert.False(Play.Find<GameOverMenu>().enabled);
 
 		UnityEngine.Object.Destroy(PlayerCar.Instance.gameObject);
 		play.Run("wait 0.1", "click Menu", "wait 0.1");
-		Assert.Equal(0, Engine.LoadedLevel);
 		Assert.Contains("button: Play", play.Screen);
 	}
 

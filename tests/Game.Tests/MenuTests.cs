@@ -25,7 +25,7 @@ public class MenuTests
 	{
 		Play play = new Play();
 		play.Run("click Play", "wait 1");
-		Assert.Equal(1, Engine.LoadedLevel);
+		Assert.False(Play.Find<StartMenu>());
 		Assert.True(PlayerCar.Instance);
 	}
 
