@@ -79,6 +79,9 @@ public class CarGenerator : MonoBehaviour
 	void GenerateHelicopter()
 	{
 		if(helicopters == null || helicopters.Length == 0) {
+			// With no helicopter to send, the warning and boss mode end so traffic comes again.
+			heliWarning = false;
+			PlayerCar.Instance.SpecialMode = false;
 			return ;
 		}
 
@@ -199,7 +202,7 @@ public class CarGenerator : MonoBehaviour
 
 			print (canGenerateEnemy.Count);
 
-			GameObject generateEnemy = canGenerateEnemy[Random.Range(startIndex,canGenerateEnemy.Count)];
+			GameObject generateEnemy = canGenerateEnemy[Random.Range(Mathf.Min(startIndex, canGenerateEnemy.Count - 1),canGenerateEnemy.Count)];
 			GameObject car = Instantiate(generateEnemy, position, new Quaternion(0, 0, 0, 0)) as GameObject;
 		}
 	}

@@ -22,7 +22,7 @@ public class DangerousObject : MonoBehaviour
 	/// </summary>
 	public virtual void Explosion()
 	{
-		GameObject explode = Instantiate(explosion, this.transform.position, new Quaternion(0,0,0,0)) as GameObject;
+		GameObject explode = Instantiate(explosion, this.transform.position, Quaternion.identity) as GameObject;
 		// Parents the effect to the road so it moves along with the scrolling world.
 		if (Way.Instance) {
 			explode.transform.parent = Way.Instance.transform;

@@ -58,9 +58,8 @@ public class Helicopter : Enemy
 		lookAt.y = transform.position.y;
 		transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(lookAt - transform.position),180*Time.deltaTime);
 		
-		// The target position is offset itself, taken as a world position and not relative to the
-		// player.
-		Vector3 nextPlace = Vector3.MoveTowards(transform.position, offset, speed * Time.deltaTime);
+		// The target position is offset from the player, so the helicopter keeps beside it.
+		Vector3 nextPlace = Vector3.MoveTowards(transform.position, target.transform.position + offset, speed * Time.deltaTime);
 		rigidbody.MovePosition(nextPlace);
 		
 		if(lastShoot + shootInterval < Time.time){

@@ -50,8 +50,8 @@ public class JsonNode
 					nodes.Add(last);
 				}
 				string[] parts = statement.Split(':');
-				last.Name = parts[0].Trim('"');
-				last.Value = parts[1].Trim('"');
+				last.Name = parts[0].Trim().Trim('"');
+				last.Value = parts[1].Trim().Trim('"');
 				statement = string.Empty;
 			}
 			else if (ch != '}')
@@ -67,8 +67,8 @@ public class JsonNode
 			last = new JsonNode();
 			nodes.Add(last);
 		}
-		last.Name = elements[0].Trim('"');
-		last.Value = elements[1].Trim('"');
+		last.Name = elements[0].Trim().Trim('"');
+		last.Value = elements[1].Trim().Trim('"');
 		return nodes.ToArray();
 	}
 	

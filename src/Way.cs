@@ -156,7 +156,7 @@ public class Way : MonoBehaviour
 
 	private void InstantiateTrap(ObjectOnWay trap)
 	{
-		InstantiateWayObject(trap, weaponInstanceList);
+		InstantiateWayObject(trap, trapInstanceList);
 	}
 
 	private void InstantiateWeapon(string key)

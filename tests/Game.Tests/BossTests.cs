@@ -12,7 +12,7 @@ public class BossTests
 			Play.Find<CarGenerator>().heliInterval = 1;
 			Play.Find<CarGenerator>().testMode = true;
 			// Out of the traffic's lanes, which boss mode keeps coming.
-			Play.Find<PlayerCar>().transform.position = new Vector3(-9, 0, 0);
+			Play.Find<PlayerCar>().transform.position = new Vector3(9, 0, 0);
 		});
 		play.Run("wait 1.2");
 		Assert.DoesNotContain("box: Warning", play.Screen);
@@ -26,6 +26,10 @@ public class BossTests
 		Assert.True(Play.Find<Helicopter>());
 		play.Run("wait 8");
 		Assert.Equal(2, PlayerCar.Instance.Hp);
+		// It keeps its offset from the player, who has drifted back to z -5.
+		Vector3 offset = Play.Find<Helicopter>().transform.position - PlayerCar.Instance.transform.position;
+		Assert.Equal(15, Mathf.Abs(offset.x), 1);
+		Assert.Equal(20, offset.z, 1);
 
 		play.Run("wait 9");
 		Assert.True(Play.Find<Helicopter>());
@@ -37,6 +41,19 @@ public class BossTests
 		Assert.False(PlayerCar.Instance.SpecialMode);
 		play.Run("wait 6");
 		Assert.True(Play.Find<Helicopter>());
+	}
+
+	[Fact]
+	public void WithNoHelicopterTheWarningAndBossModeEndAndTrafficComesAgain()
+	{
+		Play play = Play.Game(() =>
+		{
+			Play.Find<CarGenerator>().heliInterval = 1;
+			Play.Find<CarGenerator>().helicopters = new GameObject[0];
+		});
+		play.Run("axis Vertical -1", "wait 6.5");
+		Assert.False(PlayerCar.Instance.SpecialMode);
+		Assert.True(Play.Find<Enemy>().transform.position.z > 0);
 	}
 
 	[Fact]

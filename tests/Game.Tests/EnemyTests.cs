@@ -40,6 +40,23 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void AtTheHighestDensityABossLeavesOnlyTheCarsAllowedDuringIt()
+	{
+		CarGenerator generator = null;
+		Play.Game(() => (generator = Play.Find<CarGenerator>()).highLevel = true);
+		for (int i = 1; i < generator.cars.Length; i++)
+		{
+			generator.cars[i].generateDuringBoss = false;
+		}
+		PlayerCar.Instance.SpecialMode = true;
+		for (int i = 0; i < 10; i++)
+		{
+			generator.RandomEnemy(new Vector3(0, 0, 100 + 20 * i));
+		}
+		Assert.Equal(10, Count("Car"));
+	}
+
+	[Fact]
 	public void ABlockCarDriftsIntoThePlayersLane()
 	{
 		Play play = Play.Game(Play.NoTraffic);
